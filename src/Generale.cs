@@ -129,9 +129,7 @@ namespace EvreVia
             try
             {
                 byte[] messageBytes = e.Message;
-                // The payload is decoded as ASCII, so non-ASCII bytes are not shown as sent.
-                // Publishing, by contrast, encodes as UTF-8.
-                string bitString = System.Text.Encoding.ASCII.GetString(messageBytes);
+                string bitString = System.Text.Encoding.UTF8.GetString(messageBytes);
                 string topicName = e.Topic;
 
                 // The root node is keyed "TOPIC" and child nodes have no key, so this check passes
