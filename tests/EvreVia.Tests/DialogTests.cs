@@ -92,7 +92,7 @@ namespace EvreVia.Tests
                 lista.Show();
                 Ui.Get<Button>(lista, "buttonSalva").PerformClick();
                 Ui.Get<Button>(lista, "buttonElimina").PerformClick();
-                Assert.Equal(1, Ui.Get<ListBox>(lista, "listBoxBroker").Items.Count);
+                Assert.Single(Ui.Get<ListBox>(lista, "listBoxBroker").Items);
             }
             Assert.Equal(before, File.ReadAllText("XMLFile1.xml"));
         }
