@@ -25,7 +25,7 @@ namespace EvreVia.Tests
             Ui.Close(generale);
         }
 
-        /// <summary>Connects to the chosen broker; the test begins behind the licence check.</summary>
+        /// <summary>Connects to the chosen broker (-1: none); the test begins behind the licence check.</summary>
         private void Connetti(int broker)
         {
             generale = generale ?? Ui.ShownGenerale();
@@ -73,9 +73,7 @@ namespace EvreVia.Tests
             LanbefenXML xml = new LanbefenXML();
             xml.NewXml();
             xml.ModificaXml(1, "Spento", "127.0.0.1", 1, false, "", "");
-            generale = Ui.ShownGenerale();
-            Ui.Get<Button>(generale, "buttonConnDisc").Enabled = true;
-            Ui.Get<Button>(generale, "buttonConnDisc").PerformClick();
+            Connetti(-1);
             Assert.True(Ui.Pump(() => Ui.Shown("Seleziona un Broker valido.")));
 
             Connetti(1);
