@@ -153,8 +153,8 @@ namespace EvreVia
             {
                 MessageBox.Show(ex.Message);
             }
-            // PanelBlink runs on the receiving thread, not through Invoke.
-            PanelBlink();
+            // PanelBlink changes a control, so it runs on the UI thread through Invoke.
+            panel1.Invoke((Action)PanelBlink);
         }
 
         /// <summary>
@@ -173,9 +173,8 @@ namespace EvreVia
                 foreach (TreeNode childNode in currentNode.Nodes)
                 {
                     // Node texts carry a " (n)" suffix after the first message, so the match is
-                    // made on the part before the first space only.
-                    string[] arrTmp = childNode.Text.Split(' ');
-                    string subStr = arrTmp[0];
+                    // made on the text without it.
+                    string subStr = System.Text.RegularExpressions.Regex.Replace(childNode.Text, " \\([0-9]{1,}\\)$", "");
                     if (subStr == str)
                     {
                         currentNode = childNode;
@@ -306,11 +305,9 @@ namespace EvreVia
                     string[] parts = stringa.Split('/');
                     for (int k = 0; k < parts.Length; k++)
                     {
-                        // Each node text may carry a " (n)" count suffix, so only the part before
-                        // the first space is kept. "temp (5)" becomes "temp", which gives the key
-                        // used in bufferTopic.
-                        string[] words = parts[k].Split(' ');
-                        parts[k] = words[0];
+                        // Each node text may carry a " (n)" count suffix, which is dropped.
+                        // "temp (5)" becomes "temp", which gives the key used in bufferTopic.
+                        parts[k] = System.Text.RegularExpressions.Regex.Replace(parts[k], " \\([0-9]{1,}\\)$", "");
                     }
                     return string.Join("/", parts);
                 }
@@ -320,7 +317,11 @@ namespace EvreVia
 
         private void button3_Click(object sender, EventArgs e)
         {
-            Clipboard.SetText(richTextBox1.Text);
+            // Clipboard.SetText rejects an empty text, so an empty box copies nothing.
+            if (richTextBox1.Text != "")
+            {
+                Clipboard.SetText(richTextBox1.Text);
+            }
         }
 
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
@@ -387,21 +388,24 @@ namespace EvreVia
             byte qos = (byte)numericUpDown1.Value;//QoS
             // numericUpDown1 has a maximum of 2 and a byte can't go below 0, so the QoS range
             // check always passes. The check matters only if the control limits change.
-            if (textBoxTopic.Text != "" && qos >= 0 && qos <= 2)
+            if (textBoxTopic.Text != "" && textBoxTopic.ForeColor != System.Drawing.Color.Gray && qos >= 0 && qos <= 2)
             {
                 string topicToWrite = textBoxTopic.Text;  //Prende Topic
 
                 clientId = Environment.MachineName + rnd.Next(1, 99).ToString() + Guid.NewGuid().ToString();//genera un clientID
-                // The payload is sent as UTF-8. The grey "Payload" placeholder text is sent as-is
-                // if the user never typed.
-                client.Publish(topicToWrite,System.Text.Encoding.UTF8.GetBytes(richTextBox2.Text),qos,checkBoxRitieni.Checked);
+                // The payload is sent as UTF-8. The grey "Payload" placeholder is sent as an empty
+                // payload.
+                client.Publish(topicToWrite,System.Text.Encoding.UTF8.GetBytes(richTextBox2.ForeColor == System.Drawing.Color.Gray ? "" : richTextBox2.Text),qos,checkBoxRitieni.Checked);
                 PanelBlink2();
             }
         }
 
         private void toolStripMenuItemCopia_Click(object sender, EventArgs e)
         {
-            Clipboard.SetText(GetStringSelected());
+            if (GetStringSelected() != "")
+            {
+                Clipboard.SetText(GetStringSelected());
+            }
         }
 
         private void treeView1_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)

@@ -36,12 +36,16 @@ namespace EvreVia.Tests
         {
             using (Generale generale = Ui.ShownGenerale())
             {
+                Ui.Get<Button>(generale, "buttonCopia").PerformClick(); // an empty box copies nothing
                 Ui.Get<RichTextBox>(generale, "richTextBox1").Text = "{\"t\": 21}";
                 Ui.Get<Button>(generale, "buttonCopia").PerformClick();
                 Assert.Equal("{\"t\": 21}", Clipboard.GetText());
 
                 TreeView tree = Tree(generale);
                 tree.SelectedNode = tree.Nodes[0].Nodes[0].Nodes[0];
+                Ui.Get<ToolStripMenuItem>(generale, "toolStripMenuItemCopia").PerformClick();
+                Assert.Equal("casa/sala", Clipboard.GetText());
+                tree.SelectedNode = tree.Nodes[0];
                 Ui.Get<ToolStripMenuItem>(generale, "toolStripMenuItemCopia").PerformClick();
                 Assert.Equal("casa/sala", Clipboard.GetText());
             }

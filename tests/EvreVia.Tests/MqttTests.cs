@@ -86,11 +86,16 @@ namespace EvreVia.Tests
         public void MessagesBuildTheTreeWithCounts()
         {
             Connetti(0);
+            Panel panel = Ui.Get<Panel>(generale, "panel1");
+            bool offUiThread = false;
+            panel.BackColorChanged += (sender, e) => offUiThread |= panel.InvokeRequired;
             Pub(prefix + "/casa/sala/temp", "{\"t\":21}");
             Pub(prefix + "/casa/sala/temp", "{\"t\":22}");
             Pub(prefix + "/casa/cucina", "aperta");
             Assert.True(Ui.Pump(() => Node("casa/sala/temp (2)") != null && Node("casa/cucina (1)") != null));
             Assert.True(Ui.Get<TreeView>(generale, "treeView1").Nodes[0].IsExpanded);
+            Ui.Pump(() => false, 200); // the bar blinks back
+            Assert.False(offUiThread);
         }
 
         [Fact]
@@ -120,8 +125,12 @@ namespace EvreVia.Tests
         public void InviaPublishesWithQosAndRetain()
         {
             Connetti(0);
-            Ui.Get<TextBox>(generale, "textBoxTopic").Text = prefix + "/luce";
-            Ui.Get<RichTextBox>(generale, "richTextBox2").Text = "città";
+            TextBox topic = Ui.Get<TextBox>(generale, "textBoxTopic");
+            RichTextBox payload = Ui.Get<RichTextBox>(generale, "richTextBox2");
+            topic.Focus();
+            topic.Text = prefix + "/luce";
+            payload.Focus();
+            payload.Text = "città";
             Ui.Get<NumericUpDown>(generale, "numericUpDown1").Value = 2;
             Ui.Get<CheckBox>(generale, "checkBoxRitieni").Checked = true;
             Ui.Get<Button>(generale, "buttonScrivi").PerformClick();
