@@ -402,9 +402,10 @@ namespace EvreVia
 
         private void toolStripMenuItemCopia_Click(object sender, EventArgs e)
         {
-            if (GetStringSelected() != "")
+            string nomeTopic = GetStringSelected();
+            if (nomeTopic != "")
             {
-                Clipboard.SetText(GetStringSelected());
+                Clipboard.SetText(nomeTopic);
             }
         }
 
