@@ -65,7 +65,7 @@ namespace EvreVia
             this.buttonConnDisc.TabIndex = 1;
             this.buttonConnDisc.Text = "Connetti";
             this.buttonConnDisc.UseVisualStyleBackColor = true;
-            this.buttonConnDisc.Click += new System.EventHandler(this.button1_Click);
+            this.buttonConnDisc.Click += new System.EventHandler(this.buttonConnDisc_Click);
             // 
             // menuStrip1
             // 
@@ -207,8 +207,8 @@ namespace EvreVia
             this.textBoxTopic.Name = "textBoxTopic";
             this.textBoxTopic.Size = new System.Drawing.Size(438, 22);
             this.textBoxTopic.TabIndex = 0;
-            this.textBoxTopic.Enter += new System.EventHandler(this.textBox1_Enter);
-            this.textBoxTopic.Leave += new System.EventHandler(this.textBox1_Leave);
+            this.textBoxTopic.Enter += new System.EventHandler(this.textBoxTopic_Enter);
+            this.textBoxTopic.Leave += new System.EventHandler(this.textBoxTopic_Leave);
             // 
             // buttonCopia
             // 
@@ -218,7 +218,7 @@ namespace EvreVia
             this.buttonCopia.TabIndex = 8;
             this.buttonCopia.Text = "Copia Testo";
             this.buttonCopia.UseVisualStyleBackColor = true;
-            this.buttonCopia.Click += new System.EventHandler(this.button3_Click);
+            this.buttonCopia.Click += new System.EventHandler(this.buttonCopia_Click);
             // 
             // panel1
             // 
@@ -304,7 +304,7 @@ namespace EvreVia
             this.Name = "Generale";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "EvreVia";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Generale_FormClosing);
             this.Load += new System.EventHandler(this.Generale_Load);
             this.menuStrip1.ResumeLayout(false);
             this.menuStrip1.PerformLayout();

@@ -33,7 +33,7 @@ namespace EvreVia
             richTextBox2.ForeColor = System.Drawing.Color.Gray;
             AddBroker();
         }
-        private void button1_Click(object sender, EventArgs e)
+        private void buttonConnDisc_Click(object sender, EventArgs e)
         {
             if (buttonConnDisc.Text == "Connetti")
             {
@@ -315,7 +315,7 @@ namespace EvreVia
             return "";
         }
 
-        private void button3_Click(object sender, EventArgs e)
+        private void buttonCopia_Click(object sender, EventArgs e)
         {
             // Clipboard.SetText rejects an empty text, so an empty box copies nothing.
             if (richTextBox1.Text != "")
@@ -324,7 +324,7 @@ namespace EvreVia
             }
         }
 
-        private void Form1_FormClosing(object sender, FormClosingEventArgs e)
+        private void Generale_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (client != null)
             {
@@ -345,7 +345,7 @@ namespace EvreVia
             treeView1.CollapseAll();
         }
 
-        private void textBox1_Enter(object sender, EventArgs e)
+        private void textBoxTopic_Enter(object sender, EventArgs e)
         {
             // The grey "Topic" text is a placeholder and is cleared on focus. A real topic named
             // "Topic" is therefore indistinguishable from it.
@@ -356,7 +356,7 @@ namespace EvreVia
             }
         }
 
-        private void textBox1_Leave(object sender, EventArgs e)
+        private void textBoxTopic_Leave(object sender, EventArgs e)
         {
             if(textBoxTopic.Text=="")
             {
@@ -428,7 +428,7 @@ namespace EvreVia
         }
         /// <summary>
         /// Reloads the combo from the XML each time. The item order must stay aligned with
-        /// LeggiXml, because button1_Click indexes into it by SelectedIndex.
+        /// LeggiXml, because buttonConnDisc_Click indexes into it by SelectedIndex.
         /// </summary>
         public void AddBroker()
         {
