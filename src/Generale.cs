@@ -45,7 +45,7 @@ namespace EvreVia
                     // The saved broker record is read by position: [1] host, [2] port, [3] secure
                     // flag, [4] user, [5] password. The combo-box index must match the order
                     // returned by LeggiXml.
-                    client = new MqttClient(temp[ind][1].ToString(), Convert.ToInt32(temp[ind][2]), Convert.ToBoolean(temp[ind][3]), MqttSslProtocols.TLSv1_2, null, null);
+                    client = new MqttClient(temp[ind][1], Convert.ToInt32(temp[ind][2]), Convert.ToBoolean(temp[ind][3]), MqttSslProtocols.TLSv1_2, null, null);
                   client.MqttMsgPublishReceived += Client_MqttMsgPublishReceived;
                     client.ConnectionClosed += Client_ConnectionClosed;
                     // A new random client id is created on every connect. Combining the machine
@@ -57,7 +57,7 @@ namespace EvreVia
                     {
                         this.Cursor = Cursors.WaitCursor;
                         // Uses a clean session with a 60-second keep-alive.
-                        client.Connect(clientId,temp[ind][4].ToString(),temp[ind][5].ToString(),true, 60);
+                        client.Connect(clientId,temp[ind][4],temp[ind][5],true, 60);
                         // Subscribing to "#" at QoS 2 receives every topic the broker lets this
                         // user see.
                         client.Subscribe(new string[] { "#" }, new byte[] { 2 });
@@ -129,7 +129,7 @@ namespace EvreVia
             try
             {
                 byte[] messageBytes = e.Message;
-                string bitString = System.Text.Encoding.UTF8.GetString(messageBytes);
+                string payload = System.Text.Encoding.UTF8.GetString(messageBytes);
                 string topicName = e.Topic;
 
                 // The root node is keyed "TOPIC" and child nodes have no key, so this check passes
@@ -143,7 +143,7 @@ namespace EvreVia
                     {
                         Action act1=() =>
                         {
-                            addNode(topicName, bitString,e.QosLevel,e.Retain,DateTime.Now);
+                            addNode(topicName, payload,e.QosLevel,e.Retain,DateTime.Now);
                         };
                         treeView1.Invoke(act1);
                     }
@@ -283,7 +283,7 @@ namespace EvreVia
                 }
                 catch (Exception)
                 {
-                    richTextBox1.Text = bufferPayload[i].ToString();//Se no viene lasciato così
+                    richTextBox1.Text = bufferPayload[i];//Se no viene lasciato così
                 }
                 TextBoxBlink();
             }
