@@ -63,8 +63,6 @@ namespace EvreVia
         public void RemoveXml(int index)
         {
 
-            XDocument doc = XDocument.Load(Environment.CurrentDirectory + @"\XMLFile1.xml");
-
             XmlDocument xml = new XmlDocument();
             xml.Load(Environment.CurrentDirectory + @"\XMLFile1.xml");
 
