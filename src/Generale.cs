@@ -132,8 +132,8 @@ namespace EvreVia
                 string payload = System.Text.Encoding.UTF8.GetString(messageBytes);
                 string topicName = e.Topic;
 
-                // The root node is keyed "TOPIC" and child nodes have no key, so this check passes
-                // for every incoming topic.
+                // The root node is keyed "TOPIC" and child nodes have no key. Keys match in any case,
+                // so this check passes for every incoming topic but "topic".
                 if (treeView1.Nodes.ContainsKey(topicName) == false)
                 {
                     // The message event arrives on the client's thread, and addNode touches

@@ -7,8 +7,9 @@ using Xunit;
 namespace EvreVia.Tests
 {
     /// <summary>
-    /// Jobs 3 to 6 against the mosquitto that .ci/run starts on 127.0.0.1:1883, the broker of the
-    /// shipped XMLFile1.xml. Each test has topics of its own under a new prefix.
+    /// Connecting, receiving, the payload view and publishing against the mosquitto that .ci/run
+    /// starts on 127.0.0.1:1883, the broker of the shipped XMLFile1.xml. Each test has topics of its
+    /// own under a new prefix.
     /// </summary>
     public class MqttTests : IDisposable
     {
